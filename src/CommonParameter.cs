@@ -58,7 +58,7 @@ namespace WirelessDepthTracker
             // reads back as 10 ft if FT_TO_M is 0.3048.
             get 
             { 
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _datum;
 
                 return _datum / MainForm.FT_TO_M;
@@ -67,7 +67,7 @@ namespace WirelessDepthTracker
             // read but never the stored value.
             set
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     _datum = value;
                 else
                     _datum = value * MainForm.FT_TO_M;
@@ -81,14 +81,14 @@ namespace WirelessDepthTracker
         {
             get 
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _datumAlarmDistance;
 
                 return _datumAlarmDistance / MainForm.FT_TO_M;
             }
             set
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     _datumAlarmDistance = value;
                 else
                     _datumAlarmDistance = value * MainForm.FT_TO_M;
@@ -121,14 +121,14 @@ namespace WirelessDepthTracker
         {
             get
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _logDistanceInterval;
 
                 return _logDistanceInterval / MainForm.FT_TO_M;
             }
             set
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                      _logDistanceInterval = value;
                 else 
                     _logDistanceInterval = value * MainForm.FT_TO_M;
@@ -143,14 +143,14 @@ namespace WirelessDepthTracker
         {
             get
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _distanceIndicatorWarningDistance;
 
                 return _distanceIndicatorWarningDistance / MainForm.FT_TO_M;
             }
             set
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     _distanceIndicatorWarningDistance = value;
                 else
                     _distanceIndicatorWarningDistance = value * MainForm.FT_TO_M;

@@ -58,14 +58,14 @@ namespace WirelessDepthTracker
             // trips can lose up to one unit.
             get
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _evaluationDistance;
 
                 return (uint)(_evaluationDistance / MainForm.FT_TO_M);
             }
             set
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     _evaluationDistance = value;
                 else
                     _evaluationDistance = (uint)(value * MainForm.FT_TO_M);

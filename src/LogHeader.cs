@@ -45,7 +45,7 @@ namespace WirelessDepthTracker
         {
             get
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _startDepth;
                 else
                     return _startDepth / MainForm.FT_TO_M;
@@ -59,7 +59,7 @@ namespace WirelessDepthTracker
         {
             get
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _datum;
                 else
                     return _datum / MainForm.FT_TO_M;
@@ -89,7 +89,7 @@ namespace WirelessDepthTracker
             {
                 if (Type == LogType.BY_DISTANCE)
                 {
-                    if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                    if (DistanceUnit == MainForm.DistanceUnit.METER)
                         return _interval;
                     else
                         return _interval / MainForm.FT_TO_M;

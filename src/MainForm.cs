@@ -15,6 +15,7 @@ namespace WirelessDepthTracker
         public const string SOFTWARE_VERSION = "1.0.6";
         public const UInt16 COMPATIBLE_PROTOCOL_VERSION = 3;
         public const UInt16 FIRMWARE_UPDATE_VERSION = 4;
+        public const double FT_TO_M = 0.3048;
         private const String contentFilename = "WDT Help.chm";
 
         private const byte LOG_STOPPED = 0x00;

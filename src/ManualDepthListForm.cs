@@ -128,7 +128,7 @@ namespace WirelessDepthTracker
             // same text.
             ListViewItem lvItem = new ListViewItem(mr.Time.ToString());
             double distance;
-            if (unit == MainForm.DistanceUnit.Metric)
+            if (unit == MainForm.DistanceUnit.METER)
                 distance = mr.Depth;
             else
                 distance = mr.Depth / MainForm.FT_TO_M;
@@ -147,7 +147,7 @@ namespace WirelessDepthTracker
         /// <param name="u"></param>
         private void setDepthColumnTextUnit(MainForm.DistanceUnit u)
         {
-            if (u == MainForm.DistanceUnit.Metric)
+            if (u == MainForm.DistanceUnit.METER)
                 chDepth.Text = "Depth (m)";
             else
                 chDepth.Text = "Depth (ft)";
@@ -241,7 +241,7 @@ namespace WirelessDepthTracker
                         {
                             // The header uses the current unit, and the rows are copied from the
                             // ListView text, so they are in that unit too.
-                            if (unit == MainForm.DistanceUnit.Metric)
+                            if (unit == MainForm.DistanceUnit.METER)
                                 sw.WriteLine("Time,Depth(m)");
                             else
                                 sw.WriteLine("Time,Depth(ft)");

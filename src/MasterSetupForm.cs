@@ -60,7 +60,7 @@ namespace WirelessDepthTracker
             this.tbIdleTime.Text = string.Format("{0}", controlParam.AutoPwrOffIdleTime / 60);
             this.tbIdleTimeClient.Text = string.Format("{0}", controlParam.AutoPwrOffClientIdleTime / 60);
 
-            if (ownerForm.Unit == MainForm.UNIT_METRIC)
+            if (ownerForm.Unit == MainForm.DistanceUnit.METER)
             {
                 this.lblMaxSpeed.Text = "Max Line Speed (m/min):";
                 this.lblTotalDistance.Text = "Total Distance (m):";

@@ -55,7 +55,7 @@ namespace WirelessDepthTracker
         {
             get
             {
-                if (DistanceUnit == MainForm.DistanceUnit.Metric)
+                if (DistanceUnit == MainForm.DistanceUnit.METER)
                     return _maxLineSpeed;
 
                 // Divides by FT_TO_M for imperial, like the distance properties; the stored value
