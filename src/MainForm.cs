@@ -1722,7 +1722,7 @@ namespace WirelessDepthTracker
             }
             else
             {
-                serialSearchNotificationForm.Hide();
+                serialSearchNotificationForm.Close();
                 selectVirtualComForm.updatePortList(portNames);
                 // If opening fails, the error goes to the console and the menu stays unchecked.
                 // The failure message then reports it.
