@@ -1337,7 +1337,7 @@ namespace WirelessDepthTracker
 
         private void masterSetupToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            passwordForm.setTitle("Calibration Setup Password");
+            passwordForm.setTitle("Master Setup Password");
             if (passwordForm.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
             {
                 if (passwordForm.EnteredPassword.Equals(controlParam.MasterSetupPins))
@@ -1666,7 +1666,8 @@ namespace WirelessDepthTracker
             if (connectToVirtualCOMToolStripMenuItem.Checked == false)
             {                
                 // Ports are probed on a worker thread while the notification dialog blocks the UI.
-                // The worker ends by marshalling back to hide it.
+                // The worker ends by marshalling back to close it; under Mono only closing, not
+                // hiding, a modal dialog enables this form again.
                 Thread thread = new Thread(searchAvailableSerialPort);
                 thread.Start();
                 serialSearchNotificationForm.ShowDialog(this);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,12 +16,38 @@ namespace WirelessDepthTracker.Tests
     {
         private static void openCalibration(Session s, string password)
         {
+            // The program shows the same PasswordForm and CalSetupForm each time; Ui answers a form only once.
+            ((HashSet<Form>)typeof(Ui).GetField("handled", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Ui.On<PasswordForm>(p =>
             {
                 Ui.Get<TextBox>(p, "tbPassword").Text = password;
                 Ui.Click(p, "btnOk");
             });
             Ui.Click(s.Form, "calibrationSetupToolStripMenuItem");
+            if (failure != null)
+                throw failure;
+        }
+
+        /// <summary>What failed inside the modal form; the form is closed so that ShowDialog returns.</summary>
+        private static Exception failure;
+
+        private static void onCalSetup(Action<CalSetupForm> act)
+        {
+            failure = null;
+            // Run outside Ui's timer tick, which Mono does not re-enter, so that Ui answers the form's own MessageBox.
+            Ui.On<CalSetupForm>(f => f.BeginInvoke(new Action(() =>
+            {
+                try
+                {
+                    act(f);
+                    Assert.True(f.DialogResult != DialogResult.None, "Calibration Setup should close on Save");
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            })));
         }
 
         [Fact]
@@ -44,7 +72,7 @@ namespace WirelessDepthTracker.Tests
 
                     double measured = 0;
                     bool stayedOpen = false;
-                    Ui.On<CalSetupForm>(f =>
+                    onCalSetup(f =>
                     {
                         Ui.WaitFor(() => s.Device.Datum == 0, "the datum to go to 0 on the device");
                         Label depth = Ui.Get<Label>(f, "lblMeasuredDepthVal");
@@ -68,7 +96,7 @@ namespace WirelessDepthTracker.Tests
                     // The device's depth, and so its line speed, scales by the new factor.
                     Ui.WaitFor(() => Math.Abs(Math.Abs(double.Parse(s.Label("labelLineSpeed"))) - 30 * s.Device.CalibrationFactor / 0.0005) < 0.03, "the line speed to scale");
 
-                    Ui.On<CalSetupForm>(f =>
+                    onCalSetup(f =>
                     {
                         Ui.Click(f, "btnFactoryDefault");
                         Assert.Equal((0.0005).ToString(), Ui.Get<Label>(f, "lblNewCalFactorVal").Text);

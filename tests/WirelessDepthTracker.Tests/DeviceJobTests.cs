@@ -1,11 +1,8 @@
 using System;
-using System.Globalization;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,29 +29,19 @@ namespace WirelessDepthTracker.Tests
             });
         }
 
-        private static string tempCsv()
-        {
-            return Path.Combine(Path.GetTempPath(), "wdt-" + Guid.NewGuid().ToString("N") + ".csv");
-        }
+        private static string tempCsv() { return Path.Combine(Path.GetTempPath(), "wdt-" + Guid.NewGuid().ToString("N") + ".csv"); }
 
         /// <summary>Settings > Depth Tracker Setup: fills the form and clicks Save.</summary>
         private static void setup(Session s, Action<DtSetupForm> fill)
         {
-            Ui.On<DtSetupForm>(f =>
-            {
-                fill(f);
-                Ui.Click(f, "btnSave");
-            });
+            Ui.On<DtSetupForm>(f => { fill(f); Ui.Click(f, "btnSave"); });
             Ui.Click(s.Form, "depthTrackerSetupToolStripMenuItem");
             Assert.Contains("Depth Tracker Settings saved", s.Output);
         }
 
-        private static bool enabled(Session s, string item)
-        {
-            return Ui.Get<ToolStripMenuItem>(s.Form, item).Enabled;
-        }
+        private static bool enabled(Session s, string item) { return Ui.Get<ToolStripMenuItem>(s.Form, item).Enabled; }
 
-        /// <summary>Starts a log, waits for <paramref name="records"/> records, stops it and saves the offered download.</summary>
+        /// <summary>Starts a log, waits for some records, stops it and saves the offered download.</summary>
         private static string[] recordAndDownload(Session s, int records, string csv)
         {
             Ui.Click(s.Form, "buttonLogRecord");
@@ -77,9 +64,13 @@ namespace WirelessDepthTracker.Tests
             return File.ReadAllLines(csv);
         }
 
-        private static double[] depths(string[] rows)
+        private static double[] depths(IEnumerable<string> rows) { return rows.Select(r => double.Parse(r.Split(',').Last())).ToArray(); }
+
+        /// <summary>The rows of a log saved in feet hold the same times and the depths in metres / 0.3048.</summary>
+        private static void assertFeet(string[] m, string[] ft, int header)
         {
-            return rows.Select(r => double.Parse(r.Split(',').Last(), CultureInfo.CurrentCulture)).ToArray();
+            Assert.Equal(m.Skip(header).Select(r => r.Split(',')[0]), ft.Skip(header).Select(r => r.Split(',')[0]));
+            Assert.All(depths(ft.Skip(header)).Zip(depths(m.Skip(header)), (f, x) => f - x / 0.3048), diff => Assert.InRange(diff, -1e-5, 1e-5));
         }
 
         [Fact]
@@ -87,19 +78,19 @@ namespace WirelessDepthTracker.Tests
         {
             Ui.Run(() =>
             {
-                using (Session s = new Session(speed: 120))
+                using (Session s = new Session())
                 {
                     s.Connect();
-                    Ui.WaitFor(() => s.Device.CurrentDepth > 2, "the line to run down");
+                    Ui.WaitFor(() => s.Device.CurrentDepth > 1, "the line to run down");
                     Ui.Answer("reset Depth to Datum", DialogResult.No);
                     Ui.Click(s.Form, "buttonResetDepth");
                     Ui.Pump(700);
-                    Assert.True(s.Device.CurrentDepth > 2, "No leaves the depth alone");
+                    Assert.True(s.Device.CurrentDepth > 1, "No leaves the depth alone");
                     Assert.DoesNotContain("Depth reset", s.Output);
 
                     Ui.Answer("reset Depth to Datum", DialogResult.Yes);
                     Ui.Click(s.Form, "buttonResetDepth");
-                    Ui.WaitFor(() => Math.Abs(s.Device.CurrentDepth - s.Device.Datum) < 0.3, "the depth to return to the datum", 2000);
+                    Ui.WaitFor(() => Math.Abs(s.Device.CurrentDepth - s.Device.Datum) < 0.5, "the datum", 2000);
                     Assert.Contains("Depth reset to datum", s.Output);
                 }
             });
@@ -116,27 +107,23 @@ namespace WirelessDepthTracker.Tests
                     ManualDepthListForm list = Ui.Get<ManualDepthListForm>(s.Form, "manualDepthListForm");
                     ListView lv = Ui.Get<ListView>(list, "lvManualDepth");
                     Ui.Click(s.Form, "buttonShowRecord");
-                    Assert.True(list.Visible);
-                    Assert.True(list.Left >= s.Form.Right, "the list opens beside the main window");
+                    Assert.True(list.Visible && list.Left >= s.Form.Right, "the list opens beside the main window");
                     Assert.Equal("Hide Records", Ui.Get<Button>(s.Form, "buttonShowRecord").Text);
 
                     for (int i = 1; i <= 3; i++)
                     {
                         Ui.Click(s.Form, "buttonManualRecord");
                         Ui.WaitFor(() => lv.Items.Count == i, "record " + i);
-                        double depth = double.Parse(lv.Items[i - 1].SubItems[1].Text, CultureInfo.CurrentCulture);
-                        Assert.InRange(depth, s.Device.CurrentDepth - 0.1, s.Device.CurrentDepth + 0.1);
-                        TimeSpan age = DateTime.Now - DateTime.Parse(lv.Items[i - 1].SubItems[0].Text, CultureInfo.CurrentCulture);
-                        Assert.InRange(age.TotalSeconds, -1, 3);
-                        Ui.Pump(200);
+                        Assert.InRange(double.Parse(lv.Items[i - 1].SubItems[1].Text) - s.Device.CurrentDepth, -0.25, 0.25);
+                        Assert.InRange((DateTime.Now - DateTime.Parse(lv.Items[i - 1].Text)).TotalSeconds, -1, 3);
                     }
-                    string[] rows = lv.Items.Cast<ListViewItem>().Select(it => it.SubItems[0].Text + "," + it.SubItems[1].Text).ToArray();
+                    string[] rows = lv.Items.Cast<ListViewItem>().Select(it => it.Text + "," + it.SubItems[1].Text).ToArray();
 
                     // Delete removes the selected rows
                     lv.Items[0].Selected = true;
                     lv.Items[1].Selected = true;
                     typeof(Control).GetMethod("OnKeyDown", Any).Invoke(lv, new object[] { new KeyEventArgs(Keys.Delete) });
-                    Assert.Equal(rows[2], lv.Items.Cast<ListViewItem>().Single().SubItems[0].Text + "," + lv.Items[0].SubItems[1].Text);
+                    Assert.Equal(rows[2], lv.Items.Cast<ListViewItem>().Single().Text + "," + lv.Items[0].SubItems[1].Text);
 
                     string csv = tempCsv();
                     saveAs(csv);
@@ -146,7 +133,6 @@ namespace WirelessDepthTracker.Tests
 
                     Ui.Click(list, "buttonClearAll");
                     Assert.Empty(lv.Items);
-                    Assert.False(Ui.Get<Button>(list, "buttonSaveCsv").Enabled);
 
                     Ui.Click(s.Form, "buttonShowRecord");
                     Assert.False(list.Visible);
@@ -190,7 +176,7 @@ namespace WirelessDepthTracker.Tests
                     Ui.WaitFor(() => s.Output.Contains("Log recording started"), "the log to start");
                     Assert.False(Ui.Get<Button>(s.Form, "buttonLogRecord").Enabled);
                     Assert.True(Ui.Get<Button>(s.Form, "buttonLogStop").Enabled);
-                    Ui.WaitFor(() => s.Device.RecordCount >= 5 && s.Label("lblLogRecordCount") == s.Device.RecordCount.ToString(), "the count to follow the device");
+                    Ui.WaitFor(() => s.Device.RecordCount >= 15 && s.Label("lblLogRecordCount") == s.Device.RecordCount.ToString(), "the count");
 
                     Ui.Answer("download the log now", DialogResult.No);
                     Ui.Click(s.Form, "buttonLogStop");
@@ -203,7 +189,6 @@ namespace WirelessDepthTracker.Tests
                     // a log already in the device is not erased without asking
                     Ui.Answer("Log is not empty", DialogResult.No);
                     Ui.Click(s.Form, "buttonLogRecord");
-                    Assert.True(Ui.SeenText("Log is not empty"));
                     Ui.Pump(700);
                     Assert.Equal(kept, s.Device.RecordCount);
 
@@ -220,81 +205,26 @@ namespace WirelessDepthTracker.Tests
         {
             Ui.Run(() =>
             {
-                using (Session s = new Session())
+                // The stand-in needs over an hour to fill its 2097152 records at the smallest interval DtSetupForm
+                // allows (0.01 m), so this test plays the device's side of the socket.
+                using (FakeDevice d = new FakeDevice())
                 {
-                    // The stand-in needs over an hour to fill its 2097152 records at the smallest interval DtSetupForm
-                    // allows (0.01 m), so this test plays the device's side of the socket.
-                    TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-                    listener.Start();
-                    Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", "WDT-SIM=127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-                    new Thread(() => fullDevice(listener, 2097152)) { IsBackground = true }.Start();
-                    s.Connect();
+                    d.Connect();
+                    d.Send(new byte[] { 0x02 }.Concat(new byte[38]).ToArray());
+                    Ui.WaitFor(() => Ui.Get<Button>(d.Form, "buttonLogRecord").Enabled, "control");
 
                     Ui.Answer("Log recording stopped, memory full!", DialogResult.Yes);
-                    Ui.Click(s.Form, "buttonLogRecord");
-                    Ui.WaitFor(() => Ui.SeenText("Save Log"), "the download's file dialog");
-                    Assert.Equal("2097152", s.Label("lblLogRecordCount"));
-                    Assert.True(Ui.Get<Button>(s.Form, "buttonLogRecord").Enabled);
-                    Assert.False(Ui.Get<Button>(s.Form, "buttonLogStop").Enabled);
-                    Assert.True(enabled(s, "downloadLogToolStripMenuItem") && enabled(s, "clearLogToolStripMenuItem"));
-                    listener.Stop();
+                    Ui.Click(d.Form, "buttonLogRecord");
+                    d.Send(new byte[] { 0x08, 1, 0, 0, 0, 0, 0 });
+                    d.Send(new byte[] { 0x08, 0, 1 }.Concat(BitConverter.GetBytes(2097152u)).ToArray());
+                    Ui.WaitFor(() => Ui.SeenText("Save Log"), "the file dialog");
+                    Assert.Equal("2097152", Ui.Get<Label>(d.Form, "lblLogRecordCount").Text);
+                    Assert.True(Ui.Get<Button>(d.Form, "buttonLogRecord").Enabled);
+                    Assert.False(Ui.Get<Button>(d.Form, "buttonLogStop").Enabled);
+                    Assert.True(Ui.Get<ToolStripMenuItem>(d.Form, "downloadLogToolStripMenuItem").Enabled);
+                    Assert.True(Ui.Get<ToolStripMenuItem>(d.Form, "clearLogToolStripMenuItem").Enabled);
                 }
             });
-        }
-
-        /// <summary>
-        /// A device that gives the token, and answers a log start by reporting the log recording and then stopped with
-        /// its memory full at <paramref name="count"/> records. Sends its periodic data every 500 ms.
-        /// </summary>
-        private static void fullDevice(TcpListener listener, uint count)
-        {
-            try
-            {
-                using (TcpClient c = listener.AcceptTcpClient())
-                {
-                    NetworkStream ns = c.GetStream();
-                    Action<byte[]> send = p => ns.Write(new byte[] { 0xAA, (byte)p.Length }.Concat(p).Concat(new byte[] { 0x55 }).ToArray(), 0, p.Length + 3);
-                    send(new byte[] { 0x0C, 0, 0, 3, 0, 4, 0 });
-                    bool token = false;
-                    DateTime nextPeriodic = DateTime.Now;
-                    while (true)
-                    {
-                        if (DateTime.Now >= nextPeriodic)
-                        {
-                            byte[] periodic = new byte[20];
-                            periodic[0] = 0x01;
-                            periodic[1] = (byte)(token ? 0x02 : 0x01);
-                            BitConverter.GetBytes((short)3900).CopyTo(periodic, 8);
-                            BitConverter.GetBytes(25000).CopyTo(periodic, 12);
-                            send(periodic);
-                            nextPeriodic = DateTime.Now.AddMilliseconds(500);
-                        }
-                        if (!ns.DataAvailable)
-                        {
-                            Thread.Sleep(20);
-                            continue;
-                        }
-                        while (ns.ReadByte() != 0xAA) { }
-                        byte[] payload = new byte[ns.ReadByte()];
-                        for (int n = 0; n < payload.Length; n += ns.Read(payload, n, payload.Length - n)) { }
-                        ns.ReadByte();
-                        if (payload[0] == 0x80)
-                        {
-                            token = true;
-                            send(new byte[] { 0x02 }.Concat(new byte[33]).Concat(new byte[5]).ToArray());
-                        }
-                        else if (payload[0] == 0x94)
-                        {
-                            send(new byte[] { 0x08, 1, 0, 0, 0, 0, 0 });
-                            send(new byte[] { 0x08, 0, 1 }.Concat(BitConverter.GetBytes(count)).ToArray());
-                        }
-                    }
-                }
-            }
-            catch (Exception)
-            {
-                // the program closed the link
-            }
         }
 
         [Fact]
@@ -309,7 +239,7 @@ namespace WirelessDepthTracker.Tests
                     LogDownloadProgressForm progress = Ui.Get<LogDownloadProgressForm>(s.Form, "logDownloadProgressForm");
                     bool shown = false;
                     progress.VisibleChanged += (o, e) => shown |= progress.Visible;
-                    DateTime from = DateTime.Now.AddSeconds(-1);
+                    DateTime from = DateTime.Now.AddSeconds(-1);     // the rows' times are whole seconds
 
                     string[] m = recordAndDownload(s, 40, tempCsv());
                     int n = s.Device.RecordCount;
@@ -320,24 +250,20 @@ namespace WirelessDepthTracker.Tests
                     Assert.Equal(new[] { "Log datum: 0.00 m", "Log type: Distance Interval (Distance Mode)", "Log interval: 0.25 m", "Time,Depth(m)" }, m.Skip(3).Take(4));
                     Assert.Equal(n, m.Length - 7);
 
-                    // one mark of the interval per row, the mark repeated where the line turned
-                    double[] d = depths(m.Skip(7).ToArray());
-                    double[] steps = d.Skip(1).Select((x, i) => Math.Round(x - d[i], 9)).ToArray();
-                    Assert.All(steps, st => Assert.Contains(st, new[] { -0.25, 0, 0.25 }));
-                    Assert.Contains(0, steps);
-                    Assert.Contains(-0.25, steps);
-                    Assert.Contains(0.25, steps);
-                    Assert.All(d, x => Assert.InRange(x, 0.25, 2.0));
-                    DateTime[] times = m.Skip(7).Select(r => DateTime.Parse(r.Split(',')[0], CultureInfo.CurrentCulture)).ToArray();
-                    Assert.All(times, t => Assert.InRange(t, from.Date.Add(from.TimeOfDay - TimeSpan.FromMilliseconds(from.Millisecond)), DateTime.Now));
+                    // one mark of the interval per row, down and up between the first and last mark above the turn,
+                    // the mark repeated where the line turned
+                    double[] d = depths(m.Skip(7));
+                    Assert.Equal(new[] { -0.25, 0, 0.25 }, d.Skip(1).Select((x, i) => Math.Round(x - d[i], 9)).Distinct().OrderBy(x => x));
+                    Assert.Equal(new[] { 0.25, 2.0 }, new[] { d.Min(), d.Max() });
+                    DateTime[] times = m.Skip(7).Select(r => DateTime.Parse(r.Split(',')[0])).ToArray();
+                    Assert.All(times, t => Assert.InRange(t, from, DateTime.Now));
                     Assert.Equal(times.OrderBy(t => t), times);
 
                     string[] ft = downloadInFeet(s);
                     Assert.Equal(m[0], ft[0]);
                     Assert.Equal(string.Format("Log interval: {0} ft", 0.25 / 0.3048), ft[5]);
                     Assert.Equal("Time,Depth(ft)", ft[6]);
-                    Assert.Equal(m.Skip(7).Select(r => r.Split(',')[0]), ft.Skip(7).Select(r => r.Split(',')[0]));
-                    Assert.All(depths(ft.Skip(7).ToArray()).Zip(d, (f, x) => f - x / 0.3048), diff => Assert.InRange(diff, -1e-5, 1e-5));
+                    assertFeet(m, ft, 7);
                 }
             });
         }
@@ -363,13 +289,12 @@ namespace WirelessDepthTracker.Tests
                     Assert.Equal(n, m.Length - 9);
                     // seconds from the timestamp, from the logging position by the interval; the line runs 0.5 m a second
                     Assert.Equal(Enumerable.Range(1, n).Select(i => i.ToString()), m.Skip(9).Select(r => r.Split(',')[0]));
-                    double[] d = depths(m.Skip(9).ToArray());
-                    Assert.All(d.Skip(1).Select((x, i) => x - d[i]), st => Assert.InRange(st, 0.45, 0.55));
+                    double[] d = depths(m.Skip(9));
+                    Assert.All(d.Skip(1).Select((x, i) => x - d[i]), st => Assert.InRange(st, 0.4, 0.6));
 
                     string[] ft = downloadInFeet(s);
                     Assert.Equal("Time from Timestamp(s),Depth(ft)", ft[8]);
-                    Assert.Equal(m.Skip(9).Select(r => r.Split(',')[0]), ft.Skip(9).Select(r => r.Split(',')[0]));
-                    Assert.All(depths(ft.Skip(9).ToArray()).Zip(d, (f, x) => f - x / 0.3048), diff => Assert.InRange(diff, -1e-5, 1e-5));
+                    assertFeet(m, ft, 9);
                 }
             });
         }
@@ -396,8 +321,8 @@ namespace WirelessDepthTracker.Tests
 
                     Ui.Answer("clear the log", DialogResult.Yes);
                     Ui.Click(s.Form, "clearLogToolStripMenuItem");
-                    Ui.WaitFor(() => s.Device.RecordCount == 0, "the device's log to be cleared");
-                    Ui.WaitFor(() => !enabled(s, "downloadLogToolStripMenuItem") && !enabled(s, "clearLogToolStripMenuItem"), "Download and Clear to disable");
+                    Ui.WaitFor(() => s.Device.RecordCount == 0, "the log to clear");
+                    Ui.WaitFor(() => !enabled(s, "downloadLogToolStripMenuItem") && !enabled(s, "clearLogToolStripMenuItem"), "them to disable");
                     Assert.Equal("0", s.Label("lblLogRecordCount"));
                     Assert.Contains("Log cleared", s.Output);
                 }

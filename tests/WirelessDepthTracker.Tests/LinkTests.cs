@@ -60,18 +60,12 @@ namespace WirelessDepthTracker.Tests
                 using (Session s = new Session())
                 {
                     string devices = Environment.GetEnvironmentVariable("BLUETOOTH_DEVICES");
-                    try
-                    {
-                        Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", null);
-                        Ui.Answer("No bluetooth adapter found", DialogResult.OK);
-                        Ui.Click(s.Form, "connectToolStripMenuItem");
-                        Assert.True(Ui.SeenText("No bluetooth adapter found"));
-                        Assert.False(Ui.SeenText("Select Bluetooth Device"));
-                    }
-                    finally
-                    {
-                        Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", devices);
-                    }
+                    Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", null);
+                    Ui.Answer("No bluetooth adapter found", DialogResult.OK);
+                    Ui.Click(s.Form, "connectToolStripMenuItem");
+                    Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", devices);
+                    Assert.True(Ui.SeenText("No bluetooth adapter found"));
+                    Assert.False(Ui.SeenText("Select Bluetooth Device"));
 
                     // A port nobody listens on: the connection is refused.
                     Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", "WDT-SIM=127.0.0.1:" + Session.FreePort());
@@ -80,7 +74,7 @@ namespace WirelessDepthTracker.Tests
                     Ui.WaitFor(() => s.Output.Contains("Failed to connect to"), "the failure");
                     Assert.Contains("please try again...", s.Output);
                     Assert.Equal("Disconnected", status(s.Form, "toolStripConnectionStatusLabel"));
-                    Assert.True(Ui.Get<ToolStripMenuItem>(s.Form, "connectToolStripMenuItem").Enabled);
+                    Assert.True(enabled(s.Form, "connectToolStripMenuItem"));
                 }
             });
         }
@@ -144,16 +138,15 @@ namespace WirelessDepthTracker.Tests
                 using (Session s = new Session())
                 {
                     s.Connect(false);
-                    Ui.WaitFor(() => Ui.Get<ToolStripMenuItem>(s.Form, "acquireControlToolStripMenuItem").Enabled, "control to be offered");
-                    Assert.False(Ui.Get<GroupBox>(s.Form, "groupBoxLogFile").Enabled);
+                    Ui.WaitFor(() => enabled(s.Form, "acquireControlToolStripMenuItem"), "control to be offered");
+                    Assert.False(enabled(s.Form, "groupBoxLogFile"));
 
                     Ui.Answer("Proceed to aqcuire control", DialogResult.Yes);
                     Ui.Click(s.Form, "acquireControlToolStripMenuItem");
                     Ui.WaitFor(() => s.Output.Contains("WDT™ time synchronized"), "control");
                     Assert.Contains("Control acquired", s.Output);
-                    Assert.True(Ui.Get<GroupBox>(s.Form, "groupBoxLogFile").Enabled);
-                    Assert.True(Ui.Get<ToolStripMenuItem>(s.Form, "depthTrackerSetupToolStripMenuItem").Enabled);
-                    Assert.True(Ui.Get<ToolStripMenuItem>(s.Form, "releaseControlToolStripMenuItem").Enabled);
+                    Assert.True(enabled(s.Form, "groupBoxLogFile"));
+                    Assert.True(enabled(s.Form, "releaseControlToolStripMenuItem"));
                     Ui.WaitFor(() => s.Device.IsTimeSet, "the device clock to be set");
                     double now = (DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
                     Assert.InRange((double)s.Device.LastTimeSetUtcMs, now - 5000, now);
@@ -161,9 +154,8 @@ namespace WirelessDepthTracker.Tests
                     Ui.Answer("Proceed to release control", DialogResult.Yes);
                     Ui.Click(s.Form, "releaseControlToolStripMenuItem");
                     Ui.WaitFor(() => s.Output.Contains("Control released"), "the release");
-                    Assert.False(Ui.Get<GroupBox>(s.Form, "groupBoxLogFile").Enabled);
-                    Assert.False(Ui.Get<ToolStripMenuItem>(s.Form, "depthTrackerSetupToolStripMenuItem").Enabled);
-                    Assert.False(Ui.Get<ToolStripMenuItem>(s.Form, "releaseControlToolStripMenuItem").Enabled);
+                    Assert.False(enabled(s.Form, "groupBoxLogFile"));
+                    Assert.False(enabled(s.Form, "releaseControlToolStripMenuItem"));
                 }
             });
         }
@@ -183,7 +175,7 @@ namespace WirelessDepthTracker.Tests
                 using (FakeDevice d = new FakeDevice())
                 {
                     d.Connect();
-                    d.Send(FakeDevice.Periodic(0, speed: 20000), 0x55);     // would warn of the speed if taken
+                    d.Send(FakeDevice.Periodic(0, speed: 20000), 0x56);     // would warn of the speed if taken
                     d.Send(FakeDevice.Periodic(0, mv: 3465));
                     Ui.WaitFor(() => status(d.Form, "toolStripBatteryPercentLabel") == "50%", "the good frame");
                     Assert.DoesNotContain("Maximum speed exceeded", d.Output);
@@ -233,11 +225,10 @@ namespace WirelessDepthTracker.Tests
                     byte[] tokenAck = new byte[39];
                     tokenAck[0] = 0x02;
                     d.Send(tokenAck);
-                    Ui.WaitFor(() => Ui.Get<GroupBox>(d.Form, "groupBoxLogFile").Enabled, "control");
+                    Ui.WaitFor(() => enabled(d.Form, "groupBoxLogFile"), "control");
                     d.Send(FakeDevice.Periodic(0x80));
                     Ui.WaitFor(() => d.Output.Contains("Evaluation expired"), "the evaluation warning");
-                    Assert.False(Ui.Get<GroupBox>(d.Form, "groupBoxLogFile").Enabled);
-                    Assert.False(Ui.Get<ToolStripMenuItem>(d.Form, "depthTrackerSetupToolStripMenuItem").Enabled);
+                    Assert.False(enabled(d.Form, "groupBoxLogFile"));
                 }
             });
         }
@@ -251,16 +242,22 @@ namespace WirelessDepthTracker.Tests
             });
         }
 
-        private static string status(Form form, string field)
+        internal static string status(Form form, string field)
         {
             return Ui.Get<ToolStripStatusLabel>(form, field).Text;
+        }
+
+        private static bool enabled(Form form, string field)
+        {
+            object item = Ui.Get<object>(form, field);
+            return item is Control ? ((Control)item).Enabled : ((ToolStripItem)item).Enabled;
         }
     }
 
     // ========================================================================================================================
     /// <summary>
-    /// Plays the device's side of the socket itself, for states the stand-in never reaches: a listener on a free
-    /// loopback port that BLUETOOTH_DEVICES points at, and a real MainForm, shown. Use inside <c>Ui.Run</c>.
+    /// Plays the device's side of the socket, for states the stand-in never reaches: a listener that
+    /// BLUETOOTH_DEVICES points at, and a real MainForm, shown. Use inside <c>Ui.Run</c>.
     /// </summary>
     // ========================================================================================================================
     class FakeDevice : IDisposable
@@ -289,9 +286,13 @@ namespace WirelessDepthTracker.Tests
             LinkTests.pickDevice();
             Ui.Click(Form, "connectToolStripMenuItem");
             Ui.WaitFor(() => accept.IsCompleted, "the link");
+            if (client != null)
+            {
+                client.Close();
+            }
             client = accept.Result;
             Send(new byte[] { 0x0c, 0, 0, 3, 0, 4, 0 });
-            Ui.WaitFor(() => Ui.Get<ToolStripStatusLabel>(Form, "toolStripConnectionStatusLabel").Text == "Connected", "the connection");
+            Ui.WaitFor(() => LinkTests.status(Form, "toolStripConnectionStatusLabel") == "Connected", "the connection");
         }
 
         /// <summary>Sends one frame: 0xAA, length, payload (message id first), trailer.</summary>

@@ -103,6 +103,8 @@ namespace WirelessDepthTracker.Tests
 
         private static void answerDialogs()
         {
+            // The program reuses its dialogs, so a form that has closed may be answered again.
+            handled.RemoveWhere(f => f.IsDisposed || !f.Visible);
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
             {
                 if (!f.Modal || f.IsDisposed || handled.Contains(f))

@@ -21,7 +21,6 @@ namespace WirelessDepthTracker.Tests
     {
         private const string Port = "/dev/ttyS90";
         private const string Peer = "/tmp/vcom-peer";
-        private static bool noticeWithList;
 
         [Fact]
         public void RelayConnectsAnswersDepthRecordsAndDisconnects()
@@ -32,10 +31,11 @@ namespace WirelessDepthTracker.Tests
                 {
                     s.Connect();
                     string notice = null;
-                    Ui.On<SerialSearchNotificationForm>(f => notice = Ui.Get<Label>(f, "lblSearching").Text);
+                    Form noticeForm = Ui.Get<Form>(s.Form, "serialSearchNotificationForm");
+                    noticeForm.VisibleChanged += (o, e) => { if (noticeForm.Visible) notice = Ui.Get<Label>(noticeForm, "lblSearching").Text; };
                     SerialPort port = connectRelay(s);
                     Assert.Equal("Searching for available serial ports...", notice);
-                    Assert.False(noticeWithList, "the search notice should be hidden when the port list shows");
+                    Assert.False(noticeForm.Visible, "the search notice is still shown");
                     ToolStripMenuItem item = Ui.Get<ToolStripMenuItem>(s.Form, "connectToVirtualCOMToolStripMenuItem");
                     Assert.True(item.Checked);
 
@@ -95,9 +95,9 @@ namespace WirelessDepthTracker.Tests
             Assert.True(File.Exists(Port) && File.Exists(Peer) && (Environment.GetEnvironmentVariable("LD_PRELOAD") ?? "").Contains("vcom"),
                 "virtual COM pair not running: run the tests with LD_PRELOAD=\"$(stubs/vcom/vcom.sh start)\" as .ci/run does");
             List<string> ports = null;
+            Ui.On<SerialSearchNotificationForm>(f => { });  // no buttons: the user waits for the program to close it
             Ui.On<SelectVirtualComForm>(f =>
             {
-                noticeWithList = Ui.Get<Form>(s.Form, "serialSearchNotificationForm").Visible;
                 ListBox list = Ui.Get<ListBox>(f, "lbPorts");
                 ports = list.Items.Cast<string>().ToList();
                 list.SelectedItem = Port;
