@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,8 +14,6 @@ namespace WirelessDepthTracker.Tests
     {
         private static void openCalibration(Session s, string password)
         {
-            // The program shows the same PasswordForm and CalSetupForm each time; Ui answers a form only once.
-            ((HashSet<Form>)typeof(Ui).GetField("handled", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             Ui.On<PasswordForm>(p =>
             {
                 Ui.Get<TextBox>(p, "tbPassword").Text = password;
@@ -30,23 +26,28 @@ namespace WirelessDepthTracker.Tests
 
         /// <summary>What failed inside the modal form; the form is closed so that ShowDialog returns.</summary>
         private static Exception failure;
+        private static bool closed;
 
         private static void onCalSetup(Action<CalSetupForm> act)
         {
             failure = null;
+            closed = false;
             // Run outside Ui's timer tick, which Mono does not re-enter, so that Ui answers the form's own MessageBox.
             Ui.On<CalSetupForm>(f => f.BeginInvoke(new Action(() =>
             {
+                FormClosingEventHandler onClosing = (o, e) => closed = true;
+                f.FormClosing += onClosing;
                 try
                 {
                     act(f);
-                    Assert.True(f.DialogResult != DialogResult.None, "Calibration Setup should close on Save");
+                    Assert.True(closed, "Calibration Setup should close on Save");
                 }
                 catch (Exception e)
                 {
                     failure = e;
-                    f.DialogResult = DialogResult.Cancel;
+                    f.Close();
                 }
+                f.FormClosing -= onClosing;
             })));
         }
 
@@ -81,7 +82,7 @@ namespace WirelessDepthTracker.Tests
                         Assert.True(Math.Abs(double.Parse(depth.Text) - double.Parse(s.Label("labelDepth"))) < 0.011, depth.Text + " vs " + s.Label("labelDepth"));
 
                         Ui.Click(f, "btnSave");
-                        stayedOpen = f.Visible && f.DialogResult == DialogResult.None;
+                        stayedOpen = !closed;
                         Ui.Get<TextBox>(f, "tbLength").Text = "3";
                         measured = double.Parse(depth.Text);
                         Ui.Click(f, "btnSave");
