@@ -5,7 +5,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using InTheHand.Windows.Forms;
 using Xunit;
 
 namespace WirelessDepthTracker.Tests
@@ -69,7 +68,7 @@ namespace WirelessDepthTracker.Tests
 
                     // A port nobody listens on: the connection is refused.
                     Environment.SetEnvironmentVariable("BLUETOOTH_DEVICES", "WDT-SIM=127.0.0.1:" + Session.FreePort());
-                    pickDevice();
+                    Session.PickDevice();
                     Ui.Click(s.Form, "connectToolStripMenuItem");
                     Ui.WaitFor(() => s.Output.Contains("Failed to connect to"), "the failure");
                     Assert.Contains("please try again...", s.Output);
@@ -233,15 +232,6 @@ namespace WirelessDepthTracker.Tests
             });
         }
 
-        internal static void pickDevice()
-        {
-            Ui.On<SelectBluetoothDeviceDialog>(dlg =>
-            {
-                Ui.Get<ListBox>(dlg, "listDevices").SelectedIndex = 0;
-                Ui.Click(dlg, "btnOk");
-            });
-        }
-
         internal static string status(Form form, string field)
         {
             return Ui.Get<ToolStripStatusLabel>(form, field).Text;
@@ -283,7 +273,7 @@ namespace WirelessDepthTracker.Tests
         public void Connect()
         {
             Task<TcpClient> accept = Task.Run(() => listener.AcceptTcpClient());
-            LinkTests.pickDevice();
+            Session.PickDevice();
             Ui.Click(Form, "connectToolStripMenuItem");
             Ui.WaitFor(() => accept.IsCompleted, "the link");
             if (client != null)

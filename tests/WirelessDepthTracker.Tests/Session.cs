@@ -48,14 +48,20 @@ namespace WirelessDepthTracker.Tests
             return Ui.Get<Label>(Form, field).Text;
         }
 
-        /// <summary>Connection > Connect, picks the device in the list and answers the control question.</summary>
-        public void Connect(bool takeControl = true)
+        /// <summary>Picks the first device when the Bluetooth device list opens.</summary>
+        public static void PickDevice()
         {
             Ui.On<SelectBluetoothDeviceDialog>(d =>
             {
                 Ui.Get<ListBox>(d, "listDevices").SelectedIndex = 0;
                 Ui.Click(d, "btnOk");
             });
+        }
+
+        /// <summary>Connection > Connect, picks the device in the list and answers the control question.</summary>
+        public void Connect(bool takeControl = true)
+        {
+            PickDevice();
             Ui.Answer("Take Control", takeControl ? DialogResult.Yes : DialogResult.No);
             Ui.Click(Form, "connectToolStripMenuItem");
             Ui.WaitFor(() => Output.Contains("Connected to WDT-SIM"), "the connection");
