@@ -406,10 +406,16 @@ namespace WirelessDepthTracker
                                 // A length byte of 0 gives an empty buffer, the read returns 0,
                                 // and the link is treated as closed.
                                 rcvBuf = new byte[rcvPayloadSize];
-                                // One Read call may return fewer bytes than asked; whatever it
-                                // returns is taken as the payload and the next byte is read as the
-                                // trailer.
+                                // One Read call may return fewer bytes than asked, so reads go on
+                                // until the payload is full or the stream ends; the next byte is
+                                // then read as the trailer.
                                 bytesRead = peerStream.Read(rcvBuf, 0, rcvBuf.Length);
+                                int more = bytesRead;
+                                while (more > 0 && bytesRead < rcvBuf.Length)
+                                {
+                                    more = peerStream.Read(rcvBuf, bytesRead, rcvBuf.Length - bytesRead);
+                                    bytesRead += more;
+                                }
                                 if (bytesRead > 0)
                                 {
                                     // we have payoad bytes, get the trailer byte, make sure it is 0x55

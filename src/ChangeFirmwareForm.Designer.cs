@@ -88,6 +88,7 @@ namespace WirelessDepthTracker
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Upgrade Firmware";
             this.Shown += new System.EventHandler(this.ChangeFirmwareForm_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ChangeFirmwareForm_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -95,7 +95,7 @@ namespace WirelessDepthTracker
                         string ciphertext = hashLine.Remove(16, 44);
                         string decrypted = Decrypt(ciphertext, complete_key);
                         string[] fileVerify = decrypted.Split(',');
-                        if (fileVerify != null && fileVerify.Length == 4)
+                        if (fileVerify != null && fileVerify.Length == 4 && fileVerify[0] == "WDT")
                         {
                             if (fileVerify[0] == "WDT")
                             {
@@ -373,6 +373,19 @@ namespace WirelessDepthTracker
             complete_key = null;
             this.DialogResult = DialogResult.Cancel;
             this.Close();
+        }
+
+        private void ChangeFirmwareForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // Closing by the title bar skips btnCancel_Click, so the firmware file and the USB
+            // handlers are released here too.
+            if (sourceFile != null)
+            {
+                sourceFile.Close();
+            }
+            usbHIDDevices.DeviceAttached -= usbHIDDevices_DeviceChecker;
+            usbHIDDevices.DeviceRemoved -= usbHIDDevices_DeviceChecker;
+            complete_key = null;
         }
     }
 }

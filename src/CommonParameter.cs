@@ -266,10 +266,10 @@ namespace WirelessDepthTracker
             // PACKET_LENGTH.
             byte[] rdata = new byte[PACKET_LENGTH];
 
-            // Casting to Int32 truncates toward zero: 1.234567 m becomes 123456, losing anything
-            // below 1e-5 m.
-            Array.Copy(BitConverter.GetBytes((Int32)(_datum * 100000)), 0, rdata, 0, 4);
-            Array.Copy(BitConverter.GetBytes((Int32)(_datumAlarmDistance * 100000)), 0, rdata, 4, 4);
+            // Values are rounded to the nearest 1e-5 m before the cast, so a decoded value encodes
+            // back to the same integer: 1.234567 m becomes 123457.
+            Array.Copy(BitConverter.GetBytes((Int32)Math.Round(_datum * 100000)), 0, rdata, 0, 4);
+            Array.Copy(BitConverter.GetBytes((Int32)Math.Round(_datumAlarmDistance * 100000)), 0, rdata, 4, 4);
             switch (CurrentLogType)
             {
                 case LogType.LOG_TYPE_DISTANCE:
@@ -279,8 +279,8 @@ namespace WirelessDepthTracker
                     rdata[8] = 1;
                     break;
             }
-            Array.Copy(BitConverter.GetBytes((UInt32)(_logDistanceInterval * 100000)), 0, rdata, 9, 4);
-            Array.Copy(BitConverter.GetBytes((Int32)(_distanceIndicatorWarningDistance * 100000)), 0, rdata, 13, 4);
+            Array.Copy(BitConverter.GetBytes((UInt32)Math.Round(_logDistanceInterval * 100000)), 0, rdata, 9, 4);
+            Array.Copy(BitConverter.GetBytes((Int32)Math.Round(_distanceIndicatorWarningDistance * 100000)), 0, rdata, 13, 4);
             Array.Copy(BitConverter.GetBytes(LogTimeInterval), 0, rdata, 17, 4);
             Array.Copy(BitConverter.GetBytes(LogTimePosition), 0, rdata, 21, 4);
             Array.Copy(BitConverter.GetBytes(TimerIndicatorStopPeriod), 0, rdata, 25, 4);
@@ -290,7 +290,7 @@ namespace WirelessDepthTracker
                 rdata[29] = 1;
             // With the 1e12 scale, a CalFactor above about 0.00215 leaves the Int32 range when
             // cast.
-            Array.Copy(BitConverter.GetBytes((Int32)(CalFactor * 1000000000000.0)), 0, rdata, 30, 4);
+            Array.Copy(BitConverter.GetBytes((Int32)Math.Round(CalFactor * 1000000000000.0)), 0, rdata, 30, 4);
             return rdata;
         }
     }

@@ -154,12 +154,12 @@ namespace WirelessDepthTracker
         {
             byte[] rdata = new byte[PACKET_LENGTH];
 
-            Array.Copy(BitConverter.GetBytes((Int32)(FactoryCalFactor * 1000000000000.0)), 0, rdata, 0, 4);
-            // Array.Copy needs each string to encode to at least the field width, 4, 4 and 8
-            // bytes; a shorter string such as the reset value throws.
-            Array.Copy(Encoding.ASCII.GetBytes(CalSetupPins), 0, rdata, 4, 4);
-            Array.Copy(Encoding.ASCII.GetBytes(MasterSetupPins), 0, rdata, 8, 4);
-            Array.Copy(Encoding.ASCII.GetBytes(SerialNumber), 0, rdata, 12, 8);
+            Array.Copy(BitConverter.GetBytes((Int32)Math.Round(FactoryCalFactor * 1000000000000.0)), 0, rdata, 0, 4);
+            // Each string fills at most its field width, 4, 4 and 8 bytes; a shorter string such as
+            // the reset value leaves the rest of its field zero.
+            Encoding.ASCII.GetBytes(CalSetupPins, 0, Math.Min(CalSetupPins.Length, 4), rdata, 4);
+            Encoding.ASCII.GetBytes(MasterSetupPins, 0, Math.Min(MasterSetupPins.Length, 4), rdata, 8);
+            Encoding.ASCII.GetBytes(SerialNumber, 0, Math.Min(SerialNumber.Length, 8), rdata, 12);
             // The decoded layout starts at the calibration factor with no prefix, so encode and
             // decode offsets match one to one.
             if (EvaluationMode == false)

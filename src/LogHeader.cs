@@ -9,9 +9,9 @@ namespace WirelessDepthTracker
     public class LogHeader
     {
         /// <summary>
-        /// Packet length 29 byte payload.
+        /// Packet length 33 byte payload.
         /// </summary>
-        public const uint PACKET_LENGTH = 29;
+        public const uint PACKET_LENGTH = 33;
 
         /// <summary>
         /// the backing field for base "Datum"
@@ -148,8 +148,6 @@ namespace WirelessDepthTracker
             if (Type == LogType.BY_DISTANCE)
                 _interval = _interval / 100000.0;
             FirstTimePosition = BitConverter.ToUInt32(logHeaderPayload, dataOffset + 25);
-            // This reads bytes 29 to 32 past dataOffset, beyond the 29 bytes that PACKET_LENGTH
-            // gives, so the buffer must extend 33 bytes from dataOffset.
             StopPeriod = BitConverter.ToUInt32(logHeaderPayload, dataOffset + 29);
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -909,12 +910,12 @@ namespace WirelessDepthTracker
                     // switching units during a save can mislabel them.
                     if (Unit == DistanceUnit.METER)
                     {
-                        file.WriteLine("Log start depth: {0:F2} m", logHeader.StartDepth );
+                        file.WriteLine("Log start depth: {0:F2} m", headerInfo.StartDepth );
                         file.WriteLine("Log datum: {0:F2} m", headerInfo.Datum);
                     }
                     else
                     {
-                        file.WriteLine("Log start depth: {0:F2} ft", logHeader.StartDepth );
+                        file.WriteLine("Log start depth: {0:F2} ft", headerInfo.StartDepth );
                         file.WriteLine("Log datum: {0:F2} ft", headerInfo.Datum);
                     }
                     if (headerInfo.Type == (byte)CommonParameter.LogType.LOG_TYPE_DISTANCE)
@@ -991,7 +992,7 @@ namespace WirelessDepthTracker
                         // the buffer no longer holds the raw device data after the file is
                         // written.
                         data[7] &= 0b01111111;
-                        file.WriteLine("{0},{1:F5}", epoch.AddMilliseconds(BitConverter.ToUInt64(data, 0)).ToLongTimeString(), depth);
+                        file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0},{1:F5}", epoch.AddMilliseconds(BitConverter.ToUInt64(data, 0)).ToLongTimeString(), depth));
                         // Depth moves by one interval only when the direction matches the previous
                         // record. On a reversal the first record repeats the current boundary,
                         // because the line crosses the same mark again on its way back.
@@ -1014,7 +1015,7 @@ namespace WirelessDepthTracker
                                 encoder_direction = false;
                             }
                             data[i * 8 + 7] &= 0b01111111;
-                            file.WriteLine("{0},{1:F5}", epoch.AddMilliseconds(BitConverter.ToUInt64(data, i * 8)).ToLongTimeString(), depth);
+                            file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0},{1:F5}", epoch.AddMilliseconds(BitConverter.ToUInt64(data, i * 8)).ToLongTimeString(), depth));
                         }
                     }
                     else
@@ -1033,7 +1034,7 @@ namespace WirelessDepthTracker
                                 recordDepth /= 0.3048;
                             }
 
-                            file.WriteLine("{0:F0},{1:F5}", depth, recordDepth);
+                            file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F0},{1:F5}", depth, recordDepth));
                             depth += headerInfo.Interval;
                         }
                     }
@@ -1042,17 +1043,17 @@ namespace WirelessDepthTracker
             }
             catch (IOException)
             {
-                // This runs on the worker thread. MessageBox with an owner is called off the UI
-                // thread here, while updateMessageOutput below marshals itself.
-                MessageBox.Show(this, "Error while writing file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // This runs on the worker thread, so each MessageBox with this form as owner is
+                // shown through Invoke on the UI thread; updateMessageOutput below marshals itself.
+                this.Invoke(new Action(() => MessageBox.Show(this, "Error while writing file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
             }
             catch (UnauthorizedAccessException)
             {
-                MessageBox.Show(this, "Access to file denied!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Invoke(new Action(() => MessageBox.Show(this, "Access to file denied!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
             }
             catch (System.Security.SecurityException)
             {
-                MessageBox.Show(this, "Does not have permission to write to file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Invoke(new Action(() => MessageBox.Show(this, "Does not have permission to write to file!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
             }
 
             if (success)
@@ -1186,6 +1187,11 @@ namespace WirelessDepthTracker
 
         private void closeApplication()
         {
+            // An open virtual COM relay is closed through the click handler, as disableControls does.
+            if (connectToVirtualCOMToolStripMenuItem.Checked == true)
+            {
+                connectToVirtualCOMToolStripMenuItem_Click(null, null);
+            }
             // Handlers are detached before stopping, so disconnect events raised while the form
             // closes do not touch disposed controls.
             if (bluetoothComms.IsRunning == true)
@@ -1566,13 +1572,14 @@ namespace WirelessDepthTracker
 
         private void checkForUpdateToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            HttpWebResponse webResponse = null;
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(updateXmlUri.AbsoluteUri);
                 request.UserAgent = "WDT Software";
                 request.Method = "GET";
 
-                HttpWebResponse webResponse = (HttpWebResponse)request.GetResponse();
+                webResponse = (HttpWebResponse)request.GetResponse();
 
                 if (webResponse.StatusCode == HttpStatusCode.OK)
                 {
@@ -1620,11 +1627,18 @@ namespace WirelessDepthTracker
                 {
                     MessageBox.Show(this, "Unable to retrieve update information from server", "Wireless Depth Tracker™", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
-                webResponse.Close();
             }
             catch
             {
                 MessageBox.Show(this, "Unable to connect to update server, please try again.", "Wireless Depth Tracker™", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            finally
+            {
+                // Closing the response also closes its stream, on the error paths as well.
+                if (webResponse != null)
+                {
+                    webResponse.Close();
+                }
             }
         }
 
@@ -1756,17 +1770,22 @@ namespace WirelessDepthTracker
         }
 
         /// <summary>
-        /// This runs on the serial port's thread. 'D' replies with the depth, speed and unit, 'R'
-        /// starts logging, and 'S' stops it. Any other byte is ignored. Replies are 'R', 'S', or
-        /// 'N' when the matching button is disabled.
+        /// This marshals itself from the serial port's thread to the UI thread. 'D' replies with the
+        /// depth, speed and unit, 'R' starts logging, and 'S' stops it. Any other byte is ignored.
+        /// Replies are 'R', 'S', or 'N' when the matching button is disabled.
         /// </summary>
         public void onVirtualComDataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new System.IO.Ports.SerialDataReceivedEventHandler(onVirtualComDataReceived), sender, e);
+                return;
+            }
             System.IO.Ports.SerialPort s = (System.IO.Ports.SerialPort)sender;
             int c = s.ReadByte();
             if (c == 0x44)
             {                                
-                s.Write("D:" + string.Format("{0:F5}",depthInLocalUnit) + ",L:" + string.Format("{0:F5}",lineSpeedInLocalUnit) + ",U:" + (Unit == DistanceUnit.METER ? "M" : "FT")+" ");
+                s.Write("D:" + string.Format(CultureInfo.InvariantCulture, "{0:F5}",depthInLocalUnit) + ",L:" + string.Format(CultureInfo.InvariantCulture, "{0:F5}",lineSpeedInLocalUnit) + ",U:" + (Unit == DistanceUnit.METER ? "M" : "FT")+" ");
             }            
             else if (c == 0x52)
             {

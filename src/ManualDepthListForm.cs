@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 
 namespace WirelessDepthTracker
@@ -245,11 +246,11 @@ namespace WirelessDepthTracker
                                 sw.WriteLine("Time,Depth(m)");
                             else
                                 sw.WriteLine("Time,Depth(ft)");
-                            // The depth text comes from the {0:F5} format and the time text from
-                            // DateTime.ToString, both in the current culture; a culture that uses
-                            // a comma as decimal separator writes extra commas into each row.
+                            // The time text comes from DateTime.ToString in the current culture.
+                            // The depth text, {0:F5} in the current culture, is written with a
+                            // point as decimal separator so a decimal comma adds no column.
                             foreach (ListViewItem lvi in lvManualDepth.Items)
-                                sw.WriteLine(lvi.SubItems[0].Text + "," + lvi.SubItems[1].Text);
+                                sw.WriteLine(lvi.SubItems[0].Text + "," + double.Parse(lvi.SubItems[1].Text).ToString("F5", CultureInfo.InvariantCulture));
                         }
                         fileSaved = true;
                     }

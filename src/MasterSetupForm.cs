@@ -179,7 +179,7 @@ namespace WirelessDepthTracker
                     // Pads the serial with trailing spaces to exactly 8 characters, so the stored
                     // value is always 8 long. For example "A12" becomes "A12" plus five spaces.
                     // Longer input is held back by the text box's 8-character limit.
-                    for (uint i = 0; i < (8 - nSerialNumber.Length); i++)
+                    for (int i = nSerialNumber.Length; i < 8; i++)
                         nSerialNumber += " ";
                 }
             }

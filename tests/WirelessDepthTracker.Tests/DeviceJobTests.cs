@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -64,7 +65,11 @@ namespace WirelessDepthTracker.Tests
             return File.ReadAllLines(csv);
         }
 
-        private static double[] depths(IEnumerable<string> rows) { return rows.Select(r => double.Parse(r.Split(',').Last())).ToArray(); }
+        /// <summary>The depths of a log's rows, written with a decimal point whatever the culture.</summary>
+        private static double[] depths(IEnumerable<string> rows) { return rows.Select(r => double.Parse(r.Split(',').Last(), CultureInfo.InvariantCulture)).ToArray(); }
+
+        /// <summary>A manual record as its CSV row: the time as listed, the depth with a decimal point.</summary>
+        private static string csvRow(ListViewItem it) { return it.Text + "," + double.Parse(it.SubItems[1].Text).ToString("F5", CultureInfo.InvariantCulture); }
 
         /// <summary>The rows of a log saved in feet hold the same times and the depths in metres / 0.3048.</summary>
         private static void assertFeet(string[] m, string[] ft, int header)
@@ -117,13 +122,13 @@ namespace WirelessDepthTracker.Tests
                         Assert.InRange(double.Parse(lv.Items[i - 1].SubItems[1].Text) - s.Device.CurrentDepth, -0.25, 0.25);
                         Assert.InRange((DateTime.Now - DateTime.Parse(lv.Items[i - 1].Text)).TotalSeconds, -1, 3);
                     }
-                    string[] rows = lv.Items.Cast<ListViewItem>().Select(it => it.Text + "," + it.SubItems[1].Text).ToArray();
+                    string[] rows = lv.Items.Cast<ListViewItem>().Select(csvRow).ToArray();
 
                     // Delete removes the selected rows
                     lv.Items[0].Selected = true;
                     lv.Items[1].Selected = true;
                     typeof(Control).GetMethod("OnKeyDown", Any).Invoke(lv, new object[] { new KeyEventArgs(Keys.Delete) });
-                    Assert.Equal(rows[2], lv.Items.Cast<ListViewItem>().Single().Text + "," + lv.Items[0].SubItems[1].Text);
+                    Assert.Equal(rows[2], csvRow(lv.Items.Cast<ListViewItem>().Single()));
 
                     string csv = tempCsv();
                     saveAs(csv);
@@ -161,7 +166,7 @@ namespace WirelessDepthTracker.Tests
                     Assert.Empty(lv.Items);
                     Assert.False(list.Visible);
                 }
-            });
+            }, "de-DE");
         }
 
         [Fact]
@@ -296,7 +301,7 @@ namespace WirelessDepthTracker.Tests
                     Assert.Equal("Time from Timestamp(s),Depth(ft)", ft[8]);
                     assertFeet(m, ft, 9);
                 }
-            });
+            }, "de-DE");
         }
 
         [Fact]

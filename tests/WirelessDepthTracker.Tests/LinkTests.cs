@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -175,7 +176,7 @@ namespace WirelessDepthTracker.Tests
                 {
                     d.Connect();
                     d.Send(FakeDevice.Periodic(0, speed: 20000), 0x56);     // would warn of the speed if taken
-                    d.Send(FakeDevice.Periodic(0, mv: 3465));
+                    d.Send(FakeDevice.Periodic(0, mv: 3465), split: 8);   // its payload comes in two reads
                     Ui.WaitFor(() => status(d.Form, "toolStripBatteryPercentLabel") == "50%", "the good frame");
                     Assert.DoesNotContain("Maximum speed exceeded", d.Output);
 
@@ -285,11 +286,13 @@ namespace WirelessDepthTracker.Tests
             Ui.WaitFor(() => LinkTests.status(Form, "toolStripConnectionStatusLabel") == "Connected", "the connection");
         }
 
-        /// <summary>Sends one frame: 0xAA, length, payload (message id first), trailer.</summary>
-        public void Send(byte[] payload, byte trailer = 0x55)
+        /// <summary>Sends one frame: 0xAA, length, payload (message id first), trailer; split > 0 pauses after that many bytes.</summary>
+        public void Send(byte[] payload, byte trailer = 0x55, int split = 0)
         {
             byte[] frame = new byte[] { 0xAA, (byte)payload.Length }.Concat(payload).Concat(new[] { trailer }).ToArray();
-            client.GetStream().Write(frame, 0, frame.Length);
+            client.GetStream().Write(frame, 0, split);
+            Thread.Sleep(split > 0 ? 300 : 0);
+            client.GetStream().Write(frame, split, frame.Length - split);
         }
 
         /// <summary>The payload of a 0x01 periodic data message at depth 0.</summary>

@@ -105,7 +105,7 @@ namespace WirelessDepthTracker.Tests
                         Assert.Contains("Invalid Idle time value, must be greater than 0!", error);
                         Assert.True(f.Visible);
 
-                        Set(f, "tbCalPassword", "3333", "tbSerial", "WDTSIM02", "tbIdleTime", "5");
+                        Set(f, "tbCalPassword", "3333", "tbSerial", "A12", "tbIdleTime", "5");
                         Ui.Click(f, "btnSave");
                     }, "2222");
                     Assert.True(Ui.SeenText("Device Serial Changed, This will be applied to Bluetooth Name after power cycle"));
@@ -119,6 +119,13 @@ namespace WirelessDepthTracker.Tests
                     Ui.Seen.Clear();
                     Open<CalSetupForm>(s, "calibrationSetupToolStripMenuItem", f => Ui.Click(f, "btnCancel"), "3333");
                     Assert.False(Ui.SeenText("Wrong Password!"));
+                    // A short serial is stored padded with spaces to its 8 characters.
+                    RevealMaster(s);
+                    Open<MasterSetupForm>(s, "masterSetupToolStripMenuItem", f =>
+                    {
+                        Assert.Equal("A12     ", Text(f, "tbSerial"));
+                        Ui.Click(f, "btnCancel");
+                    }, "2222");
                 }
             });
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -36,13 +37,17 @@ namespace WirelessDepthTracker.Tests
                     a();
                 }
             });
+            Control.CheckForIllegalCrossThreadCalls = true;
             uiThread.SetApartmentState(ApartmentState.STA);
             uiThread.IsBackground = true;
             uiThread.Start();
         }
 
-        /// <summary>Runs a test body on the UI thread and rethrows what it threw.</summary>
-        public static void Run(Action body)
+        /// <summary>
+        /// Runs a test body on the UI thread and rethrows what it threw; a culture such as "de-DE" is set for the body
+        /// and the threads it starts.
+        /// </summary>
+        public static void Run(Action body, string culture = null)
         {
             Exception error = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
@@ -54,8 +59,13 @@ namespace WirelessDepthTracker.Tests
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => answerDialogs();
                 timer.Start();
+                CultureInfo before = CultureInfo.CurrentCulture;
                 try
                 {
+                    if (culture != null)
+                    {
+                        CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo(culture);
+                    }
                     body();
                 }
                 catch (Exception e)
@@ -64,6 +74,8 @@ namespace WirelessDepthTracker.Tests
                 }
                 finally
                 {
+                    CultureInfo.CurrentCulture = before;
+                    CultureInfo.DefaultThreadCurrentCulture = null;
                     timer.Dispose();
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                     {

@@ -5,6 +5,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,7 +15,7 @@ namespace WirelessDepthTracker.Tests
     /// <summary>
     /// Connection > Connect to Virtual COM: the depth relay over the stubs/vcom pty pair (/dev/ttyS90 for the program,
     /// /tmp/vcom-peer for the other program). Mono never raises DataReceived, so each command is written at the peer
-    /// and then handed to onVirtualComDataReceived with the port the program opened.
+    /// and then handed to onVirtualComDataReceived with the port the program opened, off the UI thread as DataReceived runs.
     /// </summary>
     // ========================================================================================================================
     public class VirtualComTests
@@ -22,6 +23,7 @@ namespace WirelessDepthTracker.Tests
         private const string Port = "/dev/ttyS90";
         private const string Peer = "/tmp/vcom-peer";
 
+        /// <summary>Under a culture with a decimal comma, so the replies must keep the point.</summary>
         [Fact]
         public void RelayConnectsAnswersDepthRecordsAndDisconnects()
         {
@@ -45,7 +47,7 @@ namespace WirelessDepthTracker.Tests
                         Match m = Regex.Match(ask(s, port, peer, 'D'), @"^D:(-?\d+\.\d{5}),L:-?\d+\.\d{5},U:M $");
                         Assert.True(m.Success, "D reply format");
                         double depth = double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
-                        Assert.True(Math.Abs(depth - double.Parse(label, CultureInfo.InvariantCulture)) < 0.01, depth + " vs " + label);
+                        Assert.True(Math.Abs(depth - double.Parse(label)) < 0.01, depth + " vs " + label);
 
                         Assert.Equal("R", ask(s, port, peer, 'R'));
                         Ui.WaitFor(() => s.Output.Contains("Log recording started"), "the device to start the log");
@@ -59,8 +61,13 @@ namespace WirelessDepthTracker.Tests
                     Ui.WaitFor(() => s.Output.Contains("Disconnected from " + Port), "the relay to disconnect");
                     Assert.False(item.Checked);
                     Assert.False(port.IsOpen);
+
+                    // Closing the program closes the relay.
+                    port = connectRelay(s);
+                    Ui.Click(s.Form, "exitToolStripMenuItem");
+                    Assert.False(port.IsOpen);
                 }
-            });
+            }, "de-DE");
         }
 
         [Fact]
@@ -125,7 +132,10 @@ namespace WirelessDepthTracker.Tests
         private static string ask(Session s, SerialPort port, SerialPort peer, char command)
         {
             peer.Write(command.ToString());
-            s.Form.onVirtualComDataReceived(port, null);
+            Task handler = Task.Run(() => s.Form.onVirtualComDataReceived(port, null));
+            Ui.WaitFor(() => handler.IsCompleted, "the handler");
+            handler.Wait();
+            Ui.WaitFor(() => peer.BytesToRead > 0, "the reply to " + command);
             string reply = ((char)peer.ReadByte()).ToString();
             while (reply.StartsWith("D") && !reply.EndsWith(" "))
             {
