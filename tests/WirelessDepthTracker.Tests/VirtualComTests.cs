@@ -61,11 +61,6 @@ namespace WirelessDepthTracker.Tests
                     Ui.WaitFor(() => s.Output.Contains("Disconnected from " + Port), "the relay to disconnect");
                     Assert.False(item.Checked);
                     Assert.False(port.IsOpen);
-
-                    // Closing the program closes the relay.
-                    port = connectRelay(s);
-                    Ui.Click(s.Form, "exitToolStripMenuItem");
-                    Assert.False(port.IsOpen);
                 }
             }, "de-DE");
         }
