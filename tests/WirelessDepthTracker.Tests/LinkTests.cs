@@ -290,8 +290,11 @@ namespace WirelessDepthTracker.Tests
         public void Send(byte[] payload, byte trailer = 0x55, int split = 0)
         {
             byte[] frame = new byte[] { 0xAA, (byte)payload.Length }.Concat(payload).Concat(new[] { trailer }).ToArray();
-            client.GetStream().Write(frame, 0, split);
-            Thread.Sleep(split > 0 ? 300 : 0);
+            if (split > 0)
+            {
+                client.GetStream().Write(frame, 0, split);
+                Thread.Sleep(300);
+            }
             client.GetStream().Write(frame, split, frame.Length - split);
         }
 
