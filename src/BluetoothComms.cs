@@ -13,7 +13,7 @@ namespace WirelessDepthTracker
     // ========================================================================================================================
     /// <summary>
     /// Handles comms with the D-50.
-    /// Use this class to request and receive data from the D-50 data7er via bluetooth comms.
+    /// Use this class to request and receive data from the D-50 data logger via bluetooth comms.
     /// </summary>
     //==========================================================================================================================
     public class BluetoothComms
@@ -317,7 +317,7 @@ namespace WirelessDepthTracker
         }
 
         //================================================================================================================
-        /// <summary>Manages basic comms with the data7er device</summary>
+        /// <summary>Manages basic comms with the data logger device</summary>
         //================================================================================================================
         private void monitorConnection()
         {
