@@ -369,7 +369,7 @@ namespace WirelessDepthTracker
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Depth Tracker Setup";
-            this.Shown += new System.EventHandler(this.CtSetupForm_Shown);
+            this.Shown += new System.EventHandler(this.DtSetupForm_Shown);
             this.groupBoxDatum.ResumeLayout(false);
             this.groupBoxDatum.PerformLayout();
             this.groupBoxDeviceInfo.ResumeLayout(false);

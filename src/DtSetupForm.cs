@@ -473,7 +473,7 @@ namespace WirelessDepthTracker
             }
         }
 
-        private void CtSetupForm_Shown(object sender, EventArgs e)
+        private void DtSetupForm_Shown(object sender, EventArgs e)
         {
             tbDatum.Focus();
         }

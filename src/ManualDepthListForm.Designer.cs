@@ -70,7 +70,7 @@ namespace WirelessDepthTracker
             this.buttonClearAll.TabIndex = 1;
             this.buttonClearAll.Text = "Clear All";
             this.buttonClearAll.UseVisualStyleBackColor = true;
-            this.buttonClearAll.Click += new System.EventHandler(this.button1_Click);
+            this.buttonClearAll.Click += new System.EventHandler(this.buttonClearAll_Click);
             // 
             // buttonSaveCsv
             // 

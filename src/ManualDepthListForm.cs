@@ -159,7 +159,7 @@ namespace WirelessDepthTracker
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonClearAll_Click(object sender, EventArgs e)
         {
             clearList();
         }
