@@ -102,7 +102,7 @@ namespace WirelessDepthTracker
             {
                 // uint divided by double gives a double, rounded for display. Example: 100 m /
                 // 0.3048 = 328.08, shown as "328 ft".
-                lblTotalMeters.Text = String.Format("{0:F0} ft", (totalMeters / 0.3048));
+                lblTotalMeters.Text = String.Format("{0:F0} ft", totalMeters / MainForm.FT_TO_M);
                 lblDatum.Text = "Datum (ft):";
                 lblDatumAlarmDistance.Text = "Datum Alarm Distance (ft):";
                 lblLogDistanceInterval.Text = "Distance Interval (ft):";

@@ -227,7 +227,7 @@ namespace WirelessDepthTracker
                 depthInLocalUnit = (double)BitConverter.ToInt32(msg, 2) / 100000;
                 if (Unit == DistanceUnit.FEET)
                 {
-                    depthInLocalUnit /= 0.3048;
+                    depthInLocalUnit /= FT_TO_M;
                 }                
                 labelDepth.Text = string.Format("{0:F2}", truncateDouble(depthInLocalUnit, 2));
                 if (calibrationSetupFormDisplayed == true)
@@ -259,7 +259,7 @@ namespace WirelessDepthTracker
 
                 if (Unit == DistanceUnit.FEET)
                 {
-                    lineSpeedInLocalUnit /= 0.3048;
+                    lineSpeedInLocalUnit /= FT_TO_M;
                 }
                 labelLineSpeed.Text = string.Format("{0:F2}", truncateDouble(lineSpeedInLocalUnit, 2));
 
@@ -1031,7 +1031,7 @@ namespace WirelessDepthTracker
 
                             if (Unit == DistanceUnit.FEET)
                             {
-                                recordDepth /= 0.3048;
+                                recordDepth /= FT_TO_M;
                             }
 
                             file.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F0},{1:F5}", depth, recordDepth));
@@ -1407,9 +1407,9 @@ namespace WirelessDepthTracker
 
                 // The values are converted in place from the previous unit. Labels here are not
                 // truncated, unlike the packet path, until the next packet arrives.
-                depthInLocalUnit = depthInLocalUnit * 0.3048;
+                depthInLocalUnit = depthInLocalUnit * FT_TO_M;
                 labelDepth.Text = string.Format("{0:F2}", depthInLocalUnit);
-                lineSpeedInLocalUnit = lineSpeedInLocalUnit * 0.3048;
+                lineSpeedInLocalUnit = lineSpeedInLocalUnit * FT_TO_M;
                 labelLineSpeed.Text = string.Format("{0:F2}", lineSpeedInLocalUnit);
                 labelDatum.Text = string.Format("{0:F1} m", commonParam.Datum);
                 labelDepthUnit.Text = "m";
@@ -1435,9 +1435,9 @@ namespace WirelessDepthTracker
                 controlParam.DistanceUnit = DistanceUnit.FEET;
                 sysParam.DistanceUnit = DistanceUnit.FEET;                
 
-                depthInLocalUnit = depthInLocalUnit / 0.3048;
+                depthInLocalUnit = depthInLocalUnit / FT_TO_M;
                 labelDepth.Text = string.Format("{0:F2}", depthInLocalUnit);
-                lineSpeedInLocalUnit = lineSpeedInLocalUnit / 0.3048;
+                lineSpeedInLocalUnit = lineSpeedInLocalUnit / FT_TO_M;
                 labelLineSpeed.Text = string.Format("{0:F2}", lineSpeedInLocalUnit);
                 labelDatum.Text = string.Format("{0:F1} ft", commonParam.Datum);
                 labelDepthUnit.Text = "ft";

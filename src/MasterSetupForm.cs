@@ -75,7 +75,7 @@ namespace WirelessDepthTracker
                 // The total arrives in metres and is shown in feet, rounded to whole feet: 100 m
                 // shows as 328. Only this label is converted. The evaluation distance and max
                 // speed values keep their stored numbers while their labels change unit.
-                this.lblTotalDistanceVal.Text = string.Format("{0:F0}", (double)totalMeters / 0.3048);
+                this.lblTotalDistanceVal.Text = string.Format("{0:F0}", totalMeters / MainForm.FT_TO_M);
             }
             this.btnSave.Enabled = allowSave;
             this.lblSaveDisabledInfo.Visible = !allowSave;
