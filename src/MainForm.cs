@@ -277,7 +277,7 @@ namespace WirelessDepthTracker
                 {
                     // This maps 2800-4130 mV linearly onto 0-100%, at 13.3 mV per percent. For
                     // example, 3465 mV gives (665/13.3) = 50%.
-                    int batteryPercentage = (int)((double)(batteryVoltage - 2800) / 13.3);
+                    int batteryPercentage = (int)((batteryVoltage - 2800) / 13.3);
                     toolStripBatteryPercentLabel.Text = batteryPercentage.ToString() + "%";
                     // The low-battery flag and its red colour are only evaluated inside the
                     // 2800-4130 mV band. Outside it the label keeps its previous colour.
@@ -344,7 +344,7 @@ namespace WirelessDepthTracker
                 UInt16 nowTime = BitConverter.ToUInt16(msg, 10);
 
                 int temperature = BitConverter.ToInt32(msg, 12);
-                toolStripTemperatureValueLabel.Text = string.Format("{0:F1} C", (double)temperature / 1000.0);
+                toolStripTemperatureValueLabel.Text = string.Format("{0:F1} C", temperature / 1000.0);
                 if (temperatureWarningDisplayed == false)
                 {
                     // Temperature is in thousandths of a degree: the warning fires outside -20 to
@@ -614,7 +614,7 @@ namespace WirelessDepthTracker
             {
                 logHeader = new LogHeader(Unit, args.message, 1);
 
-                if ((CommonParameter.LogType)logHeader.Type == CommonParameter.LogType.LOG_TYPE_DISTANCE)
+                if (logHeader.Type == LogHeader.LogType.BY_DISTANCE)
                 {
                     //Distance mode
                     logDownloadData = new byte[logHeader.RecordCount * 8];
@@ -651,7 +651,7 @@ namespace WirelessDepthTracker
                 byte size = args.message[2];
                 Array.Copy(args.message, 3, logDownloadData, logDataDownloadCount, size);
                 logDataDownloadCount += size;
-                if ((CommonParameter.LogType)logHeader.Type == CommonParameter.LogType.LOG_TYPE_DISTANCE)
+                if (logHeader.Type == LogHeader.LogType.BY_DISTANCE)
                 {
                     //Distance mode                    
                     logRecordDownloadCount += (UInt32)size / 8;
@@ -918,7 +918,7 @@ namespace WirelessDepthTracker
                         file.WriteLine("Log start depth: {0:F2} ft", headerInfo.StartDepth );
                         file.WriteLine("Log datum: {0:F2} ft", headerInfo.Datum);
                     }
-                    if (headerInfo.Type == (byte)CommonParameter.LogType.LOG_TYPE_DISTANCE)
+                    if (headerInfo.Type == LogHeader.LogType.BY_DISTANCE)
                     {
                         //Distance mode
                         file.WriteLine("Log type: Distance Interval (Distance Mode)");
@@ -940,7 +940,7 @@ namespace WirelessDepthTracker
                         file.WriteLine("Logging Position: {0} s", headerInfo.FirstTimePosition);
                     }
 
-                    if ((CommonParameter.LogType)headerInfo.Type == CommonParameter.LogType.LOG_TYPE_DISTANCE)
+                    if (headerInfo.Type == LogHeader.LogType.BY_DISTANCE)
                     {
                         //Distance mode
                         if (Unit == DistanceUnit.METER)
@@ -968,7 +968,7 @@ namespace WirelessDepthTracker
 
                     double depth = 0;
 
-                    if ((CommonParameter.LogType)headerInfo.Type == CommonParameter.LogType.LOG_TYPE_DISTANCE)
+                    if (headerInfo.Type == LogHeader.LogType.BY_DISTANCE)
                     {
                         //Distance mode
                         DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).ToLocalTime();
@@ -1661,8 +1661,7 @@ namespace WirelessDepthTracker
         {
             decimal dValue = (decimal)value;
             decimal dFactor = 1;
-            int i;
-            for (i = 0; i < places; i++)
+            for (int i = 0; i < places; i++)
             {
                 dFactor *= 10;
             }
@@ -1783,11 +1782,11 @@ namespace WirelessDepthTracker
             }
             System.IO.Ports.SerialPort s = (System.IO.Ports.SerialPort)sender;
             int c = s.ReadByte();
-            if (c == 0x44)
+            if (c == 'D')
             {                                
                 s.Write("D:" + string.Format(CultureInfo.InvariantCulture, "{0:F5}",depthInLocalUnit) + ",L:" + string.Format(CultureInfo.InvariantCulture, "{0:F5}",lineSpeedInLocalUnit) + ",U:" + (Unit == DistanceUnit.METER ? "M" : "FT")+" ");
             }            
-            else if (c == 0x52)
+            else if (c == 'R')
             {
                 // The Record and Stop button states act as the gate for remote commands, so the
                 // relay follows the same rules as the UI.
@@ -1802,7 +1801,7 @@ namespace WirelessDepthTracker
                     s.Write("N");
                 }
             }
-            else if (c == 0x53)
+            else if (c == 'S')
             {
                 if (buttonLogStop.Enabled == true)
                 {
