@@ -82,7 +82,7 @@ namespace WirelessDepthTracker
                 try
                 {
                     int totalLines = File.ReadAllLines(updateFilename).Length - 2;
-                    progressBarStepSize = 100.0 / (double)totalLines;
+                    progressBarStepSize = 100.0 / totalLines;
                     sourceFile = File.OpenText(updateFilename);
 
                     string hashLine = sourceFile.ReadLine();
@@ -180,11 +180,10 @@ namespace WirelessDepthTracker
                 cfile_access.ReadLine = ReadLine;
                 cfile_access.CloseDataFile = CloseDataFile;
 
-                ReturnCodes return_code = ReturnCodes.CYRET_SUCCESS;
                 progressBarProgress = 0;
                 pbUpgrade.Value = 0;
                 WDTBootloaderUtils.CyBtldr_ProgressUpdate progressCallback = new WDTBootloaderUtils.CyBtldr_ProgressUpdate(ProgressUpdate);
-                return_code = (ReturnCodes)WDTBootloaderUtils .CyBtldr_Program(ref cfile_access, security_key_bytes, 1, ref comm_data, progressCallback);
+                ReturnCodes return_code = (ReturnCodes)WDTBootloaderUtils.CyBtldr_Program(ref cfile_access, security_key_bytes, 1, ref comm_data, progressCallback);
                 if (return_code == ReturnCodes.CYRET_SUCCESS)
                 {
                     lblUpdateStatus.Text = "Programming complete";
@@ -230,9 +229,7 @@ namespace WirelessDepthTracker
 
         public int OpenConnection()
         {
-            int return_code = 0;
-            return_code = (GetHidDevice() == true) ? ERR_SUCCESS : ERR_OPEN;
-            return return_code;
+            return (GetHidDevice() == true) ? ERR_SUCCESS : ERR_OPEN;
         }
 
         public int CloseConnection()
